@@ -480,8 +480,8 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// ProgressChanged fires only when ReportProgress is called, and bw_DoWork never calls it.
-        /// So activar is not reached through this path.
+        /// ProgressChanged fires when bw_DoWork calls ReportProgress as the work starts, so
+        /// activar shows the busy indicators on the UI thread.
         /// </summary>
         private void bw_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
@@ -756,6 +756,7 @@ namespace WindowsFormsApplication1
         void bw_DoWork(object sender, DoWorkEventArgs e)
         {
             BackgroundWorker worker = sender as BackgroundWorker;
+            worker.ReportProgress(0);
             bool _existe = false;
             errorProvider1.Clear();
             errorProvider1.BlinkStyle = ErrorBlinkStyle.AlwaysBlink;
@@ -884,6 +885,7 @@ namespace WindowsFormsApplication1
                                         cmd.Parameters.AddWithValue("@nombre", Convert.ToString(gridData.Rows[i].Cells[7].Value));
                                         cmd.ExecuteNonQuery();
                                         conn.Close();
+                                        strConnString.InitialCatalog = Convert.ToString(gridData.Rows[i].Cells[7].Value);
                                         using (SqlConnection connVerifican = new SqlConnection(strConnString.ConnectionString))
                                         {
                                             connVerifican.Open();
@@ -1133,12 +1135,13 @@ namespace WindowsFormsApplication1
                                     cmd.Parameters.AddWithValue("@nombre", Convert.ToString(gridData.Rows[i].Cells[7].Value));
                                     cmd.ExecuteNonQuery();
                                     conn.Close();
+                                    strConnString.InitialCatalog = Convert.ToString(gridData.Rows[i].Cells[7].Value);
                                     using (SqlConnection connVerifican = new SqlConnection(strConnString.ConnectionString))
                                     {
                                         connVerifican.Open();
                                         // INFORMATION_SCHEMA.TABLES is read while connected to
-                                        // master, so TABLE_CATALOG filters within master's view.
-                                        // The count tells whether the restore step runs.
+                                        // the target database, so the count is that database's
+                                        // tables. The count tells whether the restore step runs.
                                         string sqlCommandLast = "SELECT COUNT(TABLE_NAME) FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_CATALOG = @catalogo";
                                         SqlCommand command2 = new SqlCommand(sqlCommandLast, connVerifican);
                                         command2.Parameters.AddWithValue("@catalogo", Convert.ToString(gridData.Rows[i].Cells[7].Value));
