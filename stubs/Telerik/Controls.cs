@@ -104,6 +104,22 @@ namespace Telerik.WinControls.UI
         public RootRadElement RootElement { get; } = new RootRadElement();
 
         /// <summary>
+        /// Text that is no item clears the selection, so that picking an item shows it again.
+        /// </summary>
+        public override string Text
+        {
+            get { return base.Text; }
+            set
+            {
+                if (FindStringExact(value) < 0)
+                {
+                    SelectedIndex = -1;
+                }
+                base.Text = value;
+            }
+        }
+
+        /// <summary>
         /// Without a ValueMember no item has a value, so setting one selects nothing (Mono's
         /// ComboBox would throw instead).
         /// </summary>

@@ -264,6 +264,16 @@ namespace Telerik.WinControls.UI
             base.OnCellPainting(e);
         }
 
+        /// <summary>
+        /// A tick box never enters edit mode: its cell already holds the value, which leaving
+        /// the cell would otherwise overwrite with the stale edit.
+        /// </summary>
+        protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
+        {
+            e.Cancel = Columns[e.ColumnIndex] is GridViewCheckBoxColumn;
+            base.OnCellBeginEdit(e);
+        }
+
         protected override void OnRowValidating(DataGridViewCellCancelEventArgs e)
         {
             base.OnRowValidating(e);
