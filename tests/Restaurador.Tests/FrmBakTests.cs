@@ -41,7 +41,8 @@ namespace Restaurador.Tests
                     u.Grilla.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
                 RadDropDownList servidor = u.Control<RadDropDownList>("txtServidor");
                 Assert.Equal("<Seleccione>", servidor.Text);
-                Assert.Contains("localhost", servidor.Items.Cast<object>().Select(servidor.GetItemText));
+                servidor.SelectedIndex = servidor.FindStringExact("localhost");
+                Assert.Equal("localhost", servidor.Text);
             });
         }
 
@@ -222,8 +223,8 @@ namespace Restaurador.Tests
                     etiqueta.VisibleChanged += (s, e) => ocupado |= etiqueta.Visible;
                     u.Conectar();
                     u.ListarBackups(c.Bak, c.Mdf, c.Ldf);
-                    u.Clic("chkSuc");
-                    u.Control<RadioButton>("optAsincrono").Checked = true;
+                    u.ClicCelda(0, 0);
+                    u.Clic("optAsincrono");
                     u.Clic("radButton4");
                     u.Esperar(() => u.Mensajes.Contains("Proceso concluido"));
                     Assert.True(ocupado);

@@ -90,7 +90,7 @@ namespace Restaurador.Tests
         }
 
         /// <summary>
-        /// A mouse click on the control: its Click handlers run as they do for a real click.
+        /// A mouse click on the control: it takes the focus and its Click handlers run.
         /// </summary>
         public void Clic(string nombre)
         {
@@ -99,6 +99,7 @@ namespace Restaurador.Tests
 
         public void Clic(Control control)
         {
+            control.Focus();
             Raton(control, "OnClick", EventArgs.Empty);
         }
 
