@@ -85,8 +85,6 @@ namespace SqlServerStandIn
             var db = new Database { Name = name };
             db.Files.Add(new DbFile { Logical = m.Groups[3].Value.Replace("]]", "]"), Path = m.Groups[4].Value.Replace("''", "'") });
             db.Files.Add(new DbFile { Logical = m.Groups[5].Value.Replace("]]", "]"), Path = m.Groups[6].Value.Replace("''", "'"), IsLog = true });
-            if (s.Server.Databases.ContainsKey(name))
-                throw new Failure(1801, "Database '" + name + "' already exists. Choose a different database name.");
             try
             {
                 foreach (DbFile f in db.Files)
@@ -132,7 +130,6 @@ namespace SqlServerStandIn
             {
                 string name = Param(p, m.Groups[1].Value);
                 string disk = Param(p, m.Groups[2].Value);
-                bool replace = false;
                 var moves = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
                 foreach (string option in m.Groups[3].Value.Split(','))
                 {
@@ -140,9 +137,7 @@ namespace SqlServerStandIn
                     Match move = Regex.Match(o, @"^move\s+@(\w+)\s+to\s+@(\w+)$", RegexOptions.IgnoreCase);
                     if (move.Success)
                         moves[Param(p, move.Groups[1].Value)] = Param(p, move.Groups[2].Value);
-                    else if (o.Equals("replace", StringComparison.OrdinalIgnoreCase))
-                        replace = true;
-                    else if (o.Length > 0 && !o.Equals("recovery", StringComparison.OrdinalIgnoreCase) && !o.Equals("norecovery", StringComparison.OrdinalIgnoreCase))
+                    else if (o.Length > 0 && !Regex.IsMatch(o, "^(replace|recovery|norecovery)$", RegexOptions.IgnoreCase))
                         throw new Failure(102, "Incorrect syntax near '" + o + "'. The SQL Server stand-in does not support this RESTORE option.");
                 }
                 Database backup = ReadBackup(disk);
@@ -153,8 +148,6 @@ namespace SqlServerStandIn
                 }
                 Database existing;
                 s.Server.Databases.TryGetValue(name, out existing);
-                if (existing != null && !replace && existing.Tables.Count > 0)
-                    throw new Failure(3159, "The tail of the log for the database \"" + existing.Name + "\" has not been backed up. Use the WITH REPLACE clause of the RESTORE statement to overwrite it.");
                 var db = new Database { Name = existing != null ? existing.Name : name, Tables = new List<string>(backup.Tables) };
                 foreach (DbFile f in backup.Files)
                 {
