@@ -121,7 +121,7 @@ namespace Restaurador.Tests
                 c.Backup("Lista2");
                 Usuario.Abrir(u =>
                 {
-                    u.ListarBackups(c.Bak, c.Mdf, c.Ldf);
+                    u.ListarBackups(c);
                     Assert.Equal(2, u.Grilla.Rows.Count);
                     Assert.Equal(new[] { "Lista1", "Lista2" }, new[] { u.Celda(0, 7), u.Celda(1, 7) }.OrderBy(n => n));
                     for (int fila = 0; fila < 2; fila++)
@@ -188,10 +188,7 @@ namespace Restaurador.Tests
                 c.Backup("Compras");
                 Usuario.Abrir(u =>
                 {
-                    u.Conectar();
-                    u.ListarBackups(c.Bak, c.Mdf, c.Ldf);
-                    u.Clic("chkSuc");
-                    u.Clic("radButton4");
+                    u.ProcesarTodas(c);
                     Assert.Equal(new[] { "Esta seguro de realizar el proceso?", "Proceso concluido" }, u.Mensajes);
                     Assert.Equal(new object[] { "SI", "SI" }, new[] { u.Celda(0, 8), u.Celda(1, 8) });
                     foreach (string nombre in new[] { "Ventas", "Compras" })
@@ -222,7 +219,7 @@ namespace Restaurador.Tests
                     Control etiqueta = u.Control<Control>("radLabel2");
                     etiqueta.VisibleChanged += (s, e) => ocupado |= etiqueta.Visible;
                     u.Conectar();
-                    u.ListarBackups(c.Bak, c.Mdf, c.Ldf);
+                    u.ListarBackups(c);
                     u.ClicCelda(0, 0);
                     u.Clic("optAsincrono");
                     u.Clic("radButton4");
@@ -244,7 +241,7 @@ namespace Restaurador.Tests
                 Usuario.Abrir(u =>
                 {
                     u.Conectar();
-                    u.ListarBackups(c.Bak, c.Mdf, c.Ldf);
+                    u.ListarBackups(c);
                     u.Clic("radButton4");
                     Assert.Equal("Debe seleccionar al menos un registro.", u.Mensajes.Last());
                     Assert.Equal("NO", u.Celda(0, 8));
@@ -261,10 +258,7 @@ namespace Restaurador.Tests
                 c.Backup("Buena");
                 Usuario.Abrir(u =>
                 {
-                    u.Conectar();
-                    u.ListarBackups(c.Bak, c.Mdf, c.Ldf);
-                    u.Clic("chkSuc");
-                    u.Clic("radButton4");
+                    u.ProcesarTodas(c);
                     int tres = u.Celda(0, 7).Equals("Tres") ? 0 : 1;
                     Assert.Equal("NO", u.Celda(tres, 8));
                     Assert.Equal("SI", u.Celda(1 - tres, 8));
@@ -283,10 +277,7 @@ namespace Restaurador.Tests
                 c.Backup("Repetida");
                 Usuario.Abrir(u =>
                 {
-                    u.Conectar();
-                    u.ListarBackups(c.Bak, c.Mdf, c.Ldf);
-                    u.Clic("chkSuc");
-                    u.Clic("radButton4");
+                    u.ProcesarTodas(c);
                     string mdf = Path.Combine(c.Mdf, "Repetida.mdf");
                     File.Delete(mdf);
                     u.Grilla.Rows[0].Cells[8].Value = "NO";
@@ -306,7 +297,7 @@ namespace Restaurador.Tests
                 Usuario.Abrir(u =>
                 {
                     u.Conectar();
-                    u.ListarBackups(c.Bak, c.Mdf, c.Ldf);
+                    u.ListarBackups(c);
                     u.Clic("optWin");
                     u.Clic("chkSuc");
                     u.Clic("btnLimpiar");

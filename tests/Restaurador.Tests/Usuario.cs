@@ -146,14 +146,26 @@ namespace Restaurador.Tests
         /// <summary>
         /// "BAK" with the folder chosen in its dialog, then "MDF" and "LDF" with theirs.
         /// </summary>
-        public void ListarBackups(string bak, string mdf, string ldf)
+        public void ListarBackups(Carpeta carpeta)
         {
-            Carpetas.Enqueue(bak);
+            Carpetas.Enqueue(carpeta.Bak);
             Clic("btnBak");
-            Carpetas.Enqueue(mdf);
+            Carpetas.Enqueue(carpeta.Mdf);
             Clic("radButton3");
-            Carpetas.Enqueue(ldf);
+            Carpetas.Enqueue(carpeta.Ldf);
             Clic("btnLdf");
+        }
+
+        /// <summary>
+        /// Logs in, lists the backups with their folders, ticks every row and presses
+        /// "Procesar" (answering Yes).
+        /// </summary>
+        public void ProcesarTodas(Carpeta carpeta)
+        {
+            Conectar();
+            ListarBackups(carpeta);
+            Clic("chkSuc");
+            Clic("radButton4");
         }
 
         /// <summary>
