@@ -21,6 +21,8 @@ namespace SqlServerStandIn
         internal readonly Dictionary<string, Database> Databases = new Dictionary<string, Database>(StringComparer.OrdinalIgnoreCase);
         readonly List<TcpListener> listeners = new List<TcpListener>();
         readonly List<Socket> clients = new List<Socket>();
+        // Sessions whose client is still connected, for RESTORE's exclusive-access check.
+        internal readonly List<TdsSession> Sessions = new List<TdsSession>();
         UdpClient browser;
         volatile bool stopped;
 
@@ -109,9 +111,13 @@ namespace SqlServerStandIn
 
         void Serve(Socket client)
         {
+            TdsSession session = null;
             try
             {
-                new TdsSession(this, new NetworkStream(client)).Run();
+                session = new TdsSession(this, new NetworkStream(client));
+                lock (Sessions)
+                    Sessions.Add(session);
+                session.Run();
             }
             catch (Exception e) when (!(e is IOException || e is SocketException || e is ObjectDisposedException))
             {
@@ -122,6 +128,8 @@ namespace SqlServerStandIn
             }
             finally
             {
+                lock (Sessions)
+                    Sessions.Remove(session);
                 client.Close();
                 lock (clients)
                     clients.Remove(client);

@@ -146,6 +146,11 @@ namespace SqlServerStandIn
                     if (!backup.Files.Exists(f => f.Logical.Equals(logical, StringComparison.OrdinalIgnoreCase)))
                         throw new Failure(3234, "Logical file '" + logical + "' is not part of database '" + name + "'. Use RESTORE FILELISTONLY to list the logical file names.");
                 }
+                lock (s.Server.Sessions)
+                {
+                    if (s.Server.Sessions.Exists(other => other != s && name.Equals(other.Database, StringComparison.OrdinalIgnoreCase)))
+                        throw new Failure(3101, "Exclusive access could not be obtained because the database is in use.");
+                }
                 Database existing;
                 s.Server.Databases.TryGetValue(name, out existing);
                 var db = new Database { Name = existing != null ? existing.Name : name, Tables = new List<string>(backup.Tables) };
