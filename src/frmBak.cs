@@ -886,6 +886,7 @@ namespace WindowsFormsApplication1
                                         cmd.ExecuteNonQuery();
                                         conn.Close();
                                         strConnString.InitialCatalog = Convert.ToString(gridData.Rows[i].Cells[7].Value);
+                                        strConnString.Pooling = false;
                                         using (SqlConnection connVerifican = new SqlConnection(strConnString.ConnectionString))
                                         {
                                             connVerifican.Open();
@@ -1136,12 +1137,15 @@ namespace WindowsFormsApplication1
                                     cmd.ExecuteNonQuery();
                                     conn.Close();
                                     strConnString.InitialCatalog = Convert.ToString(gridData.Rows[i].Cells[7].Value);
+                                    strConnString.Pooling = false;
                                     using (SqlConnection connVerifican = new SqlConnection(strConnString.ConnectionString))
                                     {
                                         connVerifican.Open();
                                         // INFORMATION_SCHEMA.TABLES is read while connected to
                                         // the target database, so the count is that database's
                                         // tables. The count tells whether the restore step runs.
+                                        // Pooling is off, so Close ends this session and it does
+                                        // not keep the database in use for the restore below.
                                         string sqlCommandLast = "SELECT COUNT(TABLE_NAME) FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_CATALOG = @catalogo";
                                         SqlCommand command2 = new SqlCommand(sqlCommandLast, connVerifican);
                                         command2.Parameters.AddWithValue("@catalogo", Convert.ToString(gridData.Rows[i].Cells[7].Value));
