@@ -129,7 +129,10 @@ namespace SqlServerStandIn
             finally
             {
                 lock (Sessions)
+                {
                     Sessions.Remove(session);
+                    Monitor.PulseAll(Sessions);
+                }
                 client.Close();
                 lock (clients)
                     clients.Remove(client);

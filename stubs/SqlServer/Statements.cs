@@ -148,8 +148,17 @@ namespace SqlServerStandIn
                 }
                 lock (s.Server.Sessions)
                 {
-                    if (s.Server.Sessions.Exists(other => other != s && name.Equals(other.Database, StringComparison.OrdinalIgnoreCase)))
-                        throw new Failure(3101, "Exclusive access could not be obtained because the database is in use.");
+                    // A client that has just closed its connection may still have its session
+                    // here while its thread reads the last packets: such sessions get a second
+                    // to end.
+                    DateTime until = DateTime.UtcNow.AddSeconds(1);
+                    while (s.Server.Sessions.Exists(other => other != s && name.Equals(other.Database, StringComparison.OrdinalIgnoreCase)))
+                    {
+                        TimeSpan left = until - DateTime.UtcNow;
+                        if (left <= TimeSpan.Zero)
+                            throw new Failure(3101, "Exclusive access could not be obtained because the database is in use.");
+                        System.Threading.Monitor.Wait(s.Server.Sessions, left);
+                    }
                 }
                 Database existing;
                 s.Server.Databases.TryGetValue(name, out existing);
