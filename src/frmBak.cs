@@ -18,8 +18,8 @@ namespace WindowsFormsApplication1
     {
         private static readonly ILog Log = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         /// <summary>
-        /// This field is the loop counter in several methods. bw_DoWork uses it on another thread,
-        /// so a UI handler that loops at the same time changes the row index the worker sees.
+        /// This field is the loop counter in several methods on the UI thread. bw_DoWork keeps its
+        /// own, so a UI handler that loops while it runs does not change the worker's row index.
         /// </summary>
         int i;
         string tipoCon;
@@ -747,33 +747,44 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// bw_DoWork runs on a worker thread, yet it reads and writes grid cells, text boxes and
-        /// errorProvider1 directly, and shows message boxes. Cross-thread access to WinForms
-        /// controls may throw InvalidOperationException under the debugger. Its body matches
-        /// ProcesoNormal except for the final message, which comes from bw_RunWorkerCompleted
-        /// instead.
+        /// bw_DoWork runs on a worker thread, so it touches grid cells, text boxes, errorProvider1
+        /// and message boxes only through Invoke, on the UI thread. Its body matches ProcesoNormal
+        /// except for the final message, which comes from bw_RunWorkerCompleted instead.
         /// </summary>
         void bw_DoWork(object sender, DoWorkEventArgs e)
         {
             BackgroundWorker worker = sender as BackgroundWorker;
             worker.ReportProgress(0);
             bool _existe = false;
-            errorProvider1.Clear();
-            errorProvider1.BlinkStyle = ErrorBlinkStyle.AlwaysBlink;
-            if (txtServidor.Text.Length == 0)
+            // The controls belong to the UI thread, so the worker takes their values there through
+            // Invoke before it starts, and hands each row's result and error back the same way.
+            string servidor = null, usuario = null, clave = null;
+            bool windows = false;
+            object[,] celdas = null;
+            Invoke((MethodInvoker)delegate
             {
-                errorProvider1.SetError(txtServidor, "Debe insertar nombre del Servidor.");
-                txtServidor.Focus();
+                errorProvider1.Clear();
+                errorProvider1.BlinkStyle = ErrorBlinkStyle.AlwaysBlink;
+                servidor = txtServidor.Text;
+                usuario = txtUser.Text;
+                clave = txtPass.Text;
+                windows = optWin.IsChecked;
+                celdas = new object[gridData.Rows.Count, 9];
+                for (int fila = 0; fila < gridData.Rows.Count; fila++)
+                    for (int columna = 0; columna < 9; columna++)
+                        celdas[fila, columna] = gridData.Rows[fila].Cells[columna].Value;
+            });
+            if (servidor.Length == 0)
+            {
+                Invoke((MethodInvoker)delegate { errorProvider1.SetError(txtServidor, "Debe insertar nombre del Servidor."); txtServidor.Focus(); });
             }
-            else if (txtUser.Text.Length == 0)
+            else if (usuario.Length == 0)
             {
-                errorProvider1.SetError(txtUser, "Debe insertar Usuario SQL SERVER.");
-                txtUser.Focus();
+                Invoke((MethodInvoker)delegate { errorProvider1.SetError(txtUser, "Debe insertar Usuario SQL SERVER."); txtUser.Focus(); });
             }
-            else if (txtPass.Text.Length == 0)
+            else if (clave.Length == 0)
             {
-                errorProvider1.SetError(txtPass, "Debe insertar Password SQL SERVER.");
-                txtPass.Focus();
+                Invoke((MethodInvoker)delegate { errorProvider1.SetError(txtPass, "Debe insertar Password SQL SERVER."); txtPass.Focus(); });
             }
             else
             {
@@ -785,25 +796,25 @@ namespace WindowsFormsApplication1
                 // during the restores does not stop them.
                 if (worker.CancellationPending)
                 {
-                    desactivar();
+                    Invoke((MethodInvoker)desactivar);
                 }
                 else
                 {
-                    for (i = 0; i < gridData.Rows.Count; i++)
+                    for (int i = 0; i < celdas.GetLength(0); i++)
                     {
-                        if (Convert.ToInt32(gridData.Rows[i].Cells[0].Value) != 0)
+                        if (Convert.ToInt32(celdas[i, 0]) != 0)
                         {
-                            if (gridData.Rows[i].Cells[2].Value == "")
+                            if (celdas[i, 2] == "")
                             {
                                 // This return ends the work normally, so bw_RunWorkerCompleted
                                 // still reports "Proceso concluido".
                                 return;
                             }
-                            if (gridData.Rows[i].Cells[4].Value == "")
+                            if (celdas[i, 4] == "")
                             {
                                 return;
                             }
-                            if (gridData.Rows[i].Cells[6].Value == "")
+                            if (celdas[i, 6] == "")
                             {
                                 return;
                             }
@@ -813,12 +824,12 @@ namespace WindowsFormsApplication1
 
                                 string cahr1 = "RESTORE FILELISTONLY FROM DISK = @ruta";
                                 var cahr2 = new SqlConnectionStringBuilder();
-                                cahr2.DataSource = txtServidor.Text;
+                                cahr2.DataSource = servidor;
                                 cahr2.InitialCatalog = "master";
-                                if (!optWin.IsChecked)
+                                if (!windows)
                                 {
-                                    cahr2.UserID = txtUser.Text.Trim();
-                                    cahr2.Password = txtPass.Text.Trim();
+                                    cahr2.UserID = usuario.Trim();
+                                    cahr2.Password = clave.Trim();
                                 }
                                 else
                                 {
@@ -830,7 +841,7 @@ namespace WindowsFormsApplication1
                                     int var = 0;
                                     connexionSql.Open();
                                     SqlCommand command = new SqlCommand(cahr1, connexionSql);
-                                    command.Parameters.AddWithValue("@ruta", Convert.ToString(gridData.Rows[i].Cells[2].Value) + Convert.ToString(gridData.Rows[i].Cells[7].Value) + ".BAK");
+                                    command.Parameters.AddWithValue("@ruta", Convert.ToString(celdas[i, 2]) + Convert.ToString(celdas[i, 7]) + ".BAK");
                                     SqlDataReader dr = command.ExecuteReader();
                                     string[] ArrayValor = new string[2];
                                     while (dr.Read())
@@ -840,32 +851,32 @@ namespace WindowsFormsApplication1
                                         var++;
                                     }
                                     var strConnString = new SqlConnectionStringBuilder();
-                                    strConnString.DataSource = txtServidor.Text;
+                                    strConnString.DataSource = servidor;
                                     strConnString.InitialCatalog = "master";
-                                    if (optWin.IsChecked)
+                                    if (windows)
                                     {
                                         strConnString.IntegratedSecurity = true;
                                     }
                                     else
                                     {
-                                        strConnString.UserID = txtUser.Text.Trim();
-                                        strConnString.Password = txtPass.Text.Trim();
+                                        strConnString.UserID = usuario.Trim();
+                                        strConnString.Password = clave.Trim();
                                     }
 
                                     cahr2.ConnectTimeout = 100;
 
 
                                     var strSqlConOpen = new SqlConnectionStringBuilder();
-                                    strSqlConOpen.DataSource = txtServidor.Text;
+                                    strSqlConOpen.DataSource = servidor;
                                     strSqlConOpen.InitialCatalog = "master";
-                                    if (optWin.IsChecked)
+                                    if (windows)
                                     {
                                         strSqlConOpen.IntegratedSecurity = true;
                                     }
                                     else
                                     {
-                                        strSqlConOpen.UserID = txtUser.Text.Trim();
-                                        strSqlConOpen.Password = txtPass.Text.Trim();
+                                        strSqlConOpen.UserID = usuario.Trim();
+                                        strSqlConOpen.Password = clave.Trim();
                                     }
 
                                     strSqlConOpen.ConnectTimeout = 100;
@@ -875,24 +886,24 @@ namespace WindowsFormsApplication1
                                         conn.Open();
                                         string sqlCommand = "If not exists(select * from sys.databases where name = @nombre"
                                                     + " )"
-                                                    + "CREATE DATABASE [" + EscaparIdentificador(gridData.Rows[i].Cells[7].Value) + "] ON PRIMARY (NAME = [" + EscaparIdentificador(gridData.Rows[i].Cells[7].Value) + "_Data], FILENAME = '"
-                                                    + EscaparTexto(gridData.Rows[i].Cells[4].Value)
-                                                          + EscaparTexto(gridData.Rows[i].Cells[7].Value) + ".mdf', SIZE = 5MB, MAXSIZE = 10MB, FILEGROWTH = 10%)" +
-                                                          " LOG ON (NAME =[" + EscaparIdentificador(gridData.Rows[i].Cells[7].Value) + "_Log], FILENAME = '" +
-                                                          EscaparTexto(gridData.Rows[i].Cells[6].Value) + EscaparTexto(gridData.Rows[i].Cells[7].Value) + ".ldf', SIZE = 5MB,MAXSIZE = 7MB, FILEGROWTH = 10%)";
+                                                    + "CREATE DATABASE [" + EscaparIdentificador(celdas[i, 7]) + "] ON PRIMARY (NAME = [" + EscaparIdentificador(celdas[i, 7]) + "_Data], FILENAME = '"
+                                                    + EscaparTexto(celdas[i, 4])
+                                                          + EscaparTexto(celdas[i, 7]) + ".mdf', SIZE = 5MB, MAXSIZE = 10MB, FILEGROWTH = 10%)" +
+                                                          " LOG ON (NAME =[" + EscaparIdentificador(celdas[i, 7]) + "_Log], FILENAME = '" +
+                                                          EscaparTexto(celdas[i, 6]) + EscaparTexto(celdas[i, 7]) + ".ldf', SIZE = 5MB,MAXSIZE = 7MB, FILEGROWTH = 10%)";
 
                                         SqlCommand cmd = new SqlCommand(sqlCommand, conn);
-                                        cmd.Parameters.AddWithValue("@nombre", Convert.ToString(gridData.Rows[i].Cells[7].Value));
+                                        cmd.Parameters.AddWithValue("@nombre", Convert.ToString(celdas[i, 7]));
                                         cmd.ExecuteNonQuery();
                                         conn.Close();
-                                        strConnString.InitialCatalog = Convert.ToString(gridData.Rows[i].Cells[7].Value);
+                                        strConnString.InitialCatalog = Convert.ToString(celdas[i, 7]);
                                         strConnString.Pooling = false;
                                         using (SqlConnection connVerifican = new SqlConnection(strConnString.ConnectionString))
                                         {
                                             connVerifican.Open();
                                             string sqlCommandLast = "SELECT COUNT(TABLE_NAME) FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_CATALOG = @catalogo";
                                             SqlCommand command2 = new SqlCommand(sqlCommandLast, connVerifican);
-                                            command2.Parameters.AddWithValue("@catalogo", Convert.ToString(gridData.Rows[i].Cells[7].Value));
+                                            command2.Parameters.AddWithValue("@catalogo", Convert.ToString(celdas[i, 7]));
                                             SqlDataReader dr2 = command2.ExecuteReader();
 
                                             if (dr2.HasRows)
@@ -913,16 +924,16 @@ namespace WindowsFormsApplication1
                                         if (_existe == false)
                                         {
                                             frmBak.conn = new ServerConnection();
-                                            frmBak.conn.ServerInstance = txtServidor.Text.Trim();
+                                            frmBak.conn.ServerInstance = servidor.Trim();
                                             srv = new Server(frmBak.conn);
                                             srv.ConnectionContext.LoginSecure = false;
-                                            srv.ConnectionContext.Login = txtUser.Text.Trim();
-                                            srv.ConnectionContext.Password = txtPass.Text.Trim();
+                                            srv.ConnectionContext.Login = usuario.Trim();
+                                            srv.ConnectionContext.Password = clave.Trim();
 
                                             try
                                             {
                                                 var restore = new Restore();
-                                                string nombre = gridData.Rows[i].Cells[2].Value.ToString() + gridData.Rows[i].Cells[7].Value.ToString() + ".bak";
+                                                string nombre = celdas[i, 2].ToString() + celdas[i, 7].ToString() + ".bak";
                                                 restore.Devices.AddDevice(nombre, DeviceType.File);
 
                                                 RelocateFile loDataFile;
@@ -938,18 +949,18 @@ namespace WindowsFormsApplication1
 
                                                 loDataFile = new RelocateFile();
                                                 loDataFile.LogicalFileName = restore.ReadFileList(srv).Rows[0][0].ToString();
-                                                loDataFile.PhysicalFileName = srv.Databases[gridData.Rows[i].Cells[7].Value.ToString()].FileGroups[0].Files[0].FileName;
+                                                loDataFile.PhysicalFileName = srv.Databases[celdas[i, 7].ToString()].FileGroups[0].Files[0].FileName;
 
 
                                                 string fileName2 = restore.ReadFileList(srv).Rows[1][1].ToString();
                                                 loLogFile = new RelocateFile();
                                                 loLogFile.LogicalFileName = restore.ReadFileList(srv).Rows[1][0].ToString();
-                                                loLogFile.PhysicalFileName = srv.Databases[gridData.Rows[i].Cells[7].Value.ToString()].LogFiles[0].FileName;
+                                                loLogFile.PhysicalFileName = srv.Databases[celdas[i, 7].ToString()].LogFiles[0].FileName;
 
                                                 restore.RelocateFiles.Add(loDataFile);
                                                 restore.RelocateFiles.Add(loLogFile);
 
-                                                restore.Database = gridData.Rows[i].Cells[7].Value.ToString();
+                                                restore.Database = celdas[i, 7].ToString();
                                                 restore.NoRecovery = false;
                                                 restore.ReplaceDatabase = true;
                                                 restore.SqlRestore(srv);
@@ -966,7 +977,7 @@ namespace WindowsFormsApplication1
                                             }
                                         }
 
-                                        gridData.Rows[i].Cells[8].Value = "SI";
+                                        Invoke((MethodInvoker)delegate { gridData.Rows[i].Cells[8].Value = "SI"; });
 
                                     }
                                     connexionSql.Close();
@@ -980,7 +991,7 @@ namespace WindowsFormsApplication1
 
                                 // Exceptions are caught per row here, so e.Error in
                                 // bw_RunWorkerCompleted stays null for restore failures.
-                                MessageBox.Show(Ex.Message);
+                                Invoke((MethodInvoker)delegate { MessageBox.Show(Ex.Message); });
                             }
                         }
 

@@ -213,6 +213,7 @@ namespace Restaurador.Tests
             using (Carpeta c = new Carpeta())
             {
                 c.Backup("Asincrona");
+                c.Backup("Tres", 3);
                 Usuario.Abrir(u =>
                 {
                     bool ocupado = false;
@@ -221,12 +222,16 @@ namespace Restaurador.Tests
                     u.Conectar();
                     u.ListarBackups(c);
                     u.ClicCelda(0, 0);
+                    u.ClicCelda(1, 0);
                     u.Clic("optAsincrono");
                     u.Clic("radButton4");
                     u.Esperar(() => u.Mensajes.Contains("Proceso concluido"));
                     Assert.True(ocupado);
                     Assert.False(etiqueta.Visible);
-                    Assert.Equal("SI", u.Celda(0, 8));
+                    int tres = u.Celda(0, 7).Equals("Tres") ? 0 : 1;
+                    Assert.Equal("NO", u.Celda(tres, 8));
+                    Assert.Equal("SI", u.Celda(1 - tres, 8));
+                    Assert.Equal(3, u.Mensajes.Count);
                     Assert.Equal(1, Tablas("Asincrona"));
                 });
             }

@@ -53,6 +53,9 @@ namespace Restaurador.Tests
         {
             Usuario u = new Usuario();
             Exception error = null;
+            // Only the thread that made a control may touch it: .NET checks this under a debugger,
+            // Mono only when asked.
+            System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = true;
             Thread hilo = new Thread(() =>
             {
                 EventHandler inicio = null;
