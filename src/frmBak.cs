@@ -310,13 +310,13 @@ namespace WindowsFormsApplication1
                     txtServidor.Focus();
                     return;
                 }
-                if (txtUser.Text.Length == 0)
+                if (!optWin.IsChecked && txtUser.Text.Length == 0)
                 {
                     errorProvider1.SetError(txtUser, "Debe insertar Usuario SQL SERVER.");
                     txtUser.Focus();
                     return;
                 }
-                if (txtPass.Text.Length == 0)
+                if (!optWin.IsChecked && txtPass.Text.Length == 0)
                 {
                     errorProvider1.SetError(txtPass, "Debe insertar Password SQL SERVER.");
                     txtPass.Focus();
@@ -408,9 +408,8 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// This runs the restore for the "Procesar" button. It requires user and password even
-        /// under Windows authentication, because those fields are checked no matter which option is
-        /// chosen.
+        /// This runs the restore for the "Procesar" button. It requires user and password only
+        /// under SQL authentication.
         /// </summary>
         private void radButton4_Click_1(object sender, EventArgs e)
         {
@@ -425,13 +424,13 @@ namespace WindowsFormsApplication1
                     txtServidor.Focus();
                     return;
                 }
-                if (txtUser.Text.Length == 0)
+                if (!optWin.IsChecked && txtUser.Text.Length == 0)
                 {
                     errorProvider1.SetError(txtUser, "Debe insertar Usuario SQL SERVER.");
                     txtUser.Focus();
                     return;
                 }
-                if (txtPass.Text.Length == 0)
+                if (!optWin.IsChecked && txtPass.Text.Length == 0)
                 {
                     errorProvider1.SetError(txtPass, "Debe insertar Password SQL SERVER.");
                     txtPass.Focus();
@@ -778,11 +777,11 @@ namespace WindowsFormsApplication1
             {
                 Invoke((MethodInvoker)delegate { errorProvider1.SetError(txtServidor, "Debe insertar nombre del Servidor."); txtServidor.Focus(); });
             }
-            else if (usuario.Length == 0)
+            else if (!windows && usuario.Length == 0)
             {
                 Invoke((MethodInvoker)delegate { errorProvider1.SetError(txtUser, "Debe insertar Usuario SQL SERVER."); txtUser.Focus(); });
             }
-            else if (clave.Length == 0)
+            else if (!windows && clave.Length == 0)
             {
                 Invoke((MethodInvoker)delegate { errorProvider1.SetError(txtPass, "Debe insertar Password SQL SERVER."); txtPass.Focus(); });
             }
@@ -926,7 +925,7 @@ namespace WindowsFormsApplication1
                                             frmBak.conn = new ServerConnection();
                                             frmBak.conn.ServerInstance = servidor.Trim();
                                             srv = new Server(frmBak.conn);
-                                            srv.ConnectionContext.LoginSecure = false;
+                                            srv.ConnectionContext.LoginSecure = windows;
                                             srv.ConnectionContext.Login = usuario.Trim();
                                             srv.ConnectionContext.Password = clave.Trim();
 
@@ -1021,12 +1020,12 @@ namespace WindowsFormsApplication1
                 errorProvider1.SetError(txtServidor, "Debe insertar nombre del Servidor.");
                 txtServidor.Focus();
             }
-            else if (txtUser.Text.Length == 0)
+            else if (!optWin.IsChecked && txtUser.Text.Length == 0)
             {
                 errorProvider1.SetError(txtUser, "Debe insertar Usuario SQL SERVER.");
                 txtUser.Focus();
             }
-            else if (txtPass.Text.Length == 0)
+            else if (!optWin.IsChecked && txtPass.Text.Length == 0)
             {
                 errorProvider1.SetError(txtPass, "Debe insertar Password SQL SERVER.");
                 txtPass.Focus();
@@ -1184,10 +1183,10 @@ namespace WindowsFormsApplication1
                                         frmBak.conn = new ServerConnection();
                                         frmBak.conn.ServerInstance = txtServidor.Text.Trim();
                                         srv = new Server(frmBak.conn);
-                                        // The SMO connection always uses SQL login with the typed
-                                        // user and password, even when Windows authentication is
-                                        // chosen. The ADO.NET connections above do follow optWin.
-                                        srv.ConnectionContext.LoginSecure = false;
+                                        // The SMO connection follows optWin like the ADO.NET
+                                        // connections above: Windows authentication, or SQL login
+                                        // with the typed user and password.
+                                        srv.ConnectionContext.LoginSecure = optWin.IsChecked;
                                         srv.ConnectionContext.Login = txtUser.Text.Trim();
                                         srv.ConnectionContext.Password = txtPass.Text.Trim();
 

@@ -238,6 +238,28 @@ namespace Restaurador.Tests
         }
 
         [Fact]
+        public void WindowsAuthenticationAsksForNoUserOrPassword()
+        {
+            using (Carpeta c = new Carpeta())
+            {
+                c.Backup("Windows");
+                Usuario.Abrir(u =>
+                {
+                    u.Conectar();
+                    u.ListarBackups(c);
+                    u.Clic("chkSuc");
+                    u.Clic("optWin");
+                    u.Clic("radButton4");
+                    // No Windows login can be had here, so the row's connection fails and its
+                    // error is shown.
+                    Assert.Equal(3, u.Mensajes.Count);
+                    Assert.Equal("Proceso concluido", u.Mensajes[2]);
+                    Assert.Equal("NO", u.Celda(0, 8));
+                });
+            }
+        }
+
+        [Fact]
         public void ProcessWithoutTickedRowsAsksForOne()
         {
             using (Carpeta c = new Carpeta())
