@@ -25,7 +25,7 @@ namespace WindowsFormsApplication1
             this.errorProvider1 = new System.Windows.Forms.ErrorProvider(this.components);
             this.radPageView1 = new Telerik.WinControls.UI.RadPageView();
             this.radPageViewPage1 = new Telerik.WinControls.UI.RadPageViewPage();
-            this.optAsincrono = new System.Windows.Forms.RadioButton();
+            this.optAsincrono = new System.Windows.Forms.CheckBox();
             this.tbProgress = new Telerik.WinControls.UI.RadLabel();
             this.radButton4 = new Telerik.WinControls.UI.RadButton();
             this.btnLimpiar = new Telerik.WinControls.UI.RadButton();
@@ -573,6 +573,6 @@ namespace WindowsFormsApplication1
         private Telerik.WinControls.UI.RadButton btnSqlV;
         private Telerik.WinControls.UI.RadButton radButton4;
         private Telerik.WinControls.UI.RadButton btnLimpiar;
-        private System.Windows.Forms.RadioButton optAsincrono;
+        private System.Windows.Forms.CheckBox optAsincrono;
     }
 }

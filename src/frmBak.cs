@@ -252,9 +252,12 @@ namespace WindowsFormsApplication1
 
 
                 if (txtBak.Text.Substring(txtBak.Text.Length - 1) != "\\") txtBak.Text = txtBak.Text + "\\";
-                // This PictureBox and its bitmap are created but never attached to any control.
+                // This PictureBox and its bitmap are created but never attached to any control, so
+                // they are disposed at once.
                 PictureBox pictureBox = new PictureBox();
                 pictureBox.Image = new Bitmap(Restaurador.Properties.Resources.add_file_26);
+                pictureBox.Image.Dispose();
+                pictureBox.Dispose();
 
                 gridData.Rows.Clear();
                 // The loop is 1-based over a 0-based list. Row i - 1 matches file i - 1, so every
@@ -517,8 +520,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// The message text is returned through the ref parameter. _statusConexion records the
-        /// result for radButton1_Click. The connection opened here is never closed or disposed, and
-        /// no ConnectTimeout is set, so the provider default applies.
+        /// result for radButton1_Click. The connection opened here is closed at once, and no
+        /// ConnectTimeout is set, so the provider default applies.
         /// </summary>
         public void probarCadenaConexion(ref string Mensaje, string servidor, string usuario, string password, string tipoCon)
         {
@@ -540,6 +543,7 @@ namespace WindowsFormsApplication1
             try
             {
                 dataConexion.Open();
+                dataConexion.Close();
                 Mensaje = "Conectado satisfactoriamente!";
                 _statusConexion = true;
             }
@@ -805,17 +809,17 @@ namespace WindowsFormsApplication1
                         {
                             if (celdas[i, 2] == "")
                             {
-                                // This return ends the work normally, so bw_RunWorkerCompleted
-                                // still reports "Proceso concluido".
-                                return;
+                                // A row without a folder is skipped and keeps "NO"; the
+                                // other rows are still processed.
+                                continue;
                             }
                             if (celdas[i, 4] == "")
                             {
-                                return;
+                                continue;
                             }
                             if (celdas[i, 6] == "")
                             {
-                                return;
+                                continue;
                             }
 
                             try
@@ -964,8 +968,6 @@ namespace WindowsFormsApplication1
                                                 restore.ReplaceDatabase = true;
                                                 restore.SqlRestore(srv);
 
-                                                frmBak.conn.Disconnect();
-
                                             }
                                             catch (SmoException ex)
                                             {
@@ -973,6 +975,10 @@ namespace WindowsFormsApplication1
                                                 // inner exception but loses the original stack
                                                 // trace. It reaches the catch of the outer loop.
                                                 throw new SmoException(ex.Message, ex.InnerException);
+                                            }
+                                            finally
+                                            {
+                                                frmBak.conn.Disconnect();
                                             }
                                         }
 
@@ -1037,19 +1043,19 @@ namespace WindowsFormsApplication1
                     if (Convert.ToInt32(gridData.Rows[i].Cells[0].Value) != 0)
                     {
                         // These checks compare object references with "", so a cell holding a
-                        // non-interned empty string does not match. When a check does match, the
-                        // whole run stops, not just that row, and the final message is not shown.
+                        // non-interned empty string does not match. When a check does match, only
+                        // that row is skipped and keeps "NO"; the loop goes on to the next row.
                         if (gridData.Rows[i].Cells[2].Value == "")
                         {
-                            return;
+                            continue;
                         }
                         if (gridData.Rows[i].Cells[4].Value == "")
                         {
-                            return;
+                            continue;
                         }
                         if (gridData.Rows[i].Cells[6].Value == "")
                         {
-                            return;
+                            continue;
                         }
 
                         try
@@ -1223,12 +1229,14 @@ namespace WindowsFormsApplication1
                                             restore.ReplaceDatabase = true;
                                             restore.SqlRestore(srv);
 
-                                            frmBak.conn.Disconnect();
-
                                         }
                                         catch (SmoException ex)
                                         {
                                             throw new SmoException(ex.Message, ex.InnerException);
+                                        }
+                                        finally
+                                        {
+                                            frmBak.conn.Disconnect();
                                         }
                                     }
 
