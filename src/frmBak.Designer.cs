@@ -173,7 +173,7 @@ namespace WindowsFormsApplication1
             this.radButton4.TabIndex = 184;
             this.radButton4.Text = "Procesar";
             this.radButton4.ThemeName = "TelerikMetroBlue";
-            this.radButton4.Click += new System.EventHandler(this.radButton4_Click_1);
+            this.radButton4.Click += new System.EventHandler(this.radButton4_Click);
             // 
             // btnLimpiar
             // 
@@ -212,7 +212,7 @@ namespace WindowsFormsApplication1
             this.btnLdf.TabIndex = 181;
             this.btnLdf.Text = "LDF";
             this.btnLdf.ThemeName = "TelerikMetroBlue";
-            this.btnLdf.Click += new System.EventHandler(this.radButton4_Click);
+            this.btnLdf.Click += new System.EventHandler(this.btnLdf_Click);
             // 
             // radButton3
             // 
@@ -238,7 +238,7 @@ namespace WindowsFormsApplication1
             this.btnBak.TabIndex = 179;
             this.btnBak.Text = "BAK";
             this.btnBak.ThemeName = "TelerikMetroBlue";
-            this.btnBak.Click += new System.EventHandler(this.btnBak_Click_1);
+            this.btnBak.Click += new System.EventHandler(this.btnBak_Click);
             // 
             // optWin
             // 

@@ -233,7 +233,7 @@ namespace WindowsFormsApplication1
             }
         }
 
-        private void btnBak_Click_1(object sender, EventArgs e)
+        private void btnBak_Click(object sender, EventArgs e)
         {
             FolderBrowserDialog Carpeta = new FolderBrowserDialog();
             _rutaCache = @"C:\Program Files\Microsoft SQL Server";
@@ -372,7 +372,7 @@ namespace WindowsFormsApplication1
             }
         }
 
-        private void radButton4_Click(object sender, EventArgs e)
+        private void btnLdf_Click(object sender, EventArgs e)
         {
             FolderBrowserDialog Carpeta = new FolderBrowserDialog();
             _rutaCacheLdf = @"C:\Program Files\Microsoft SQL Server";
@@ -414,7 +414,7 @@ namespace WindowsFormsApplication1
         /// This runs the restore for the "Procesar" button. It requires user and password only
         /// under SQL authentication.
         /// </summary>
-        private void radButton4_Click_1(object sender, EventArgs e)
+        private void radButton4_Click(object sender, EventArgs e)
         {
 
             try
@@ -701,7 +701,7 @@ namespace WindowsFormsApplication1
 
 
             // The grid has no rows at this point, so this loop does nothing. Rows get their values
-            // in btnBak_Click_1.
+            // in btnBak_Click.
             for (int i = 0; i < gridData.Rows.Count; i++)
             {
                 gridData.Rows[i].Cells[0].Value = 0;
@@ -1081,7 +1081,7 @@ namespace WindowsFormsApplication1
                                 connexionSql.Open();
                                 SqlCommand command = new SqlCommand(cahr1, connexionSql);
                                 // The path is built as BAK folder + name + ".BAK". The folder cell
-                                // gets a trailing backslash in btnBak_Click_1, and the name is the
+                                // gets a trailing backslash in btnBak_Click, and the name is the
                                 // file name without its extension, so this rebuilds the path of
                                 // the file that was listed.
                                 command.Parameters.AddWithValue("@ruta", Convert.ToString(gridData.Rows[i].Cells[2].Value) + Convert.ToString(gridData.Rows[i].Cells[7].Value) + ".BAK");
