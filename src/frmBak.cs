@@ -825,33 +825,33 @@ namespace WindowsFormsApplication1
                             try
                             {
 
-                                string cahr1 = "RESTORE FILELISTONLY FROM DISK = @ruta";
-                                var cahr2 = new SqlConnectionStringBuilder();
-                                cahr2.DataSource = servidor;
-                                cahr2.InitialCatalog = "master";
+                                string sqlFileList = "RESTORE FILELISTONLY FROM DISK = @ruta";
+                                var strConnFileList = new SqlConnectionStringBuilder();
+                                strConnFileList.DataSource = servidor;
+                                strConnFileList.InitialCatalog = "master";
                                 if (!windows)
                                 {
-                                    cahr2.UserID = usuario.Trim();
-                                    cahr2.Password = clave.Trim();
+                                    strConnFileList.UserID = usuario.Trim();
+                                    strConnFileList.Password = clave.Trim();
                                 }
                                 else
                                 {
-                                    cahr2.IntegratedSecurity = true;
+                                    strConnFileList.IntegratedSecurity = true;
                                 }
-                                cahr2.ConnectTimeout = 1000;
-                                using (SqlConnection connexionSql = new SqlConnection(cahr2.ConnectionString))
+                                strConnFileList.ConnectTimeout = 1000;
+                                using (SqlConnection connexionSql = new SqlConnection(strConnFileList.ConnectionString))
                                 {
-                                    int var = 0;
+                                    int fila = 0;
                                     connexionSql.Open();
-                                    SqlCommand command = new SqlCommand(cahr1, connexionSql);
+                                    SqlCommand command = new SqlCommand(sqlFileList, connexionSql);
                                     command.Parameters.AddWithValue("@ruta", Convert.ToString(celdas[i, 2]) + Convert.ToString(celdas[i, 7]) + ".BAK");
                                     SqlDataReader dr = command.ExecuteReader();
                                     string[] ArrayValor = new string[2];
                                     while (dr.Read())
                                     {
 
-                                        ArrayValor[var] = dr.GetValue(0).ToString();
-                                        var++;
+                                        ArrayValor[fila] = dr.GetValue(0).ToString();
+                                        fila++;
                                     }
                                     var strConnString = new SqlConnectionStringBuilder();
                                     strConnString.DataSource = servidor;
@@ -866,7 +866,7 @@ namespace WindowsFormsApplication1
                                         strConnString.Password = clave.Trim();
                                     }
 
-                                    cahr2.ConnectTimeout = 100;
+                                    strConnFileList.ConnectTimeout = 100;
 
 
                                     var strSqlConOpen = new SqlConnectionStringBuilder();
@@ -1061,25 +1061,25 @@ namespace WindowsFormsApplication1
                         try
                         {
 
-                            string cahr1 = "RESTORE FILELISTONLY FROM DISK = @ruta";
-                            var cahr2 = new SqlConnectionStringBuilder();
-                            cahr2.DataSource = txtServidor.Text;
-                            cahr2.InitialCatalog = "master";
+                            string sqlFileList = "RESTORE FILELISTONLY FROM DISK = @ruta";
+                            var strConnFileList = new SqlConnectionStringBuilder();
+                            strConnFileList.DataSource = txtServidor.Text;
+                            strConnFileList.InitialCatalog = "master";
                             if (!optWin.IsChecked)
                             {
-                                cahr2.UserID = txtUser.Text.Trim();
-                                cahr2.Password = txtPass.Text.Trim();
+                                strConnFileList.UserID = txtUser.Text.Trim();
+                                strConnFileList.Password = txtPass.Text.Trim();
                             }
                             else
                             {
-                                cahr2.IntegratedSecurity = true;
+                                strConnFileList.IntegratedSecurity = true;
                             }
-                            cahr2.ConnectTimeout = 1000;
-                            using (SqlConnection connexionSql = new SqlConnection(cahr2.ConnectionString))
+                            strConnFileList.ConnectTimeout = 1000;
+                            using (SqlConnection connexionSql = new SqlConnection(strConnFileList.ConnectionString))
                             {
-                                int var = 0;
+                                int fila = 0;
                                 connexionSql.Open();
-                                SqlCommand command = new SqlCommand(cahr1, connexionSql);
+                                SqlCommand command = new SqlCommand(sqlFileList, connexionSql);
                                 // The path is built as BAK folder + name + ".BAK". The folder cell
                                 // gets a trailing backslash in btnBak_Click, and the name is the
                                 // file name without its extension, so this rebuilds the path of
@@ -1094,8 +1094,8 @@ namespace WindowsFormsApplication1
                                 while (dr.Read())
                                 {
 
-                                    ArrayValor[var] = dr.GetValue(0).ToString();
-                                    var++;
+                                    ArrayValor[fila] = dr.GetValue(0).ToString();
+                                    fila++;
                                 }
                                 var strConnString = new SqlConnectionStringBuilder();
                                 strConnString.DataSource = txtServidor.Text;
@@ -1110,7 +1110,7 @@ namespace WindowsFormsApplication1
                                     strConnString.Password = txtPass.Text.Trim();
                                 }
 
-                                cahr2.ConnectTimeout = 100;
+                                strConnFileList.ConnectTimeout = 100;
 
 
                                 var strSqlConOpen = new SqlConnectionStringBuilder();
