@@ -126,7 +126,7 @@ namespace WindowsFormsApplication1
                 // selected rows.
                 if (gridData.Rows[gridData.CurrentRow.Index].Cells[0].Value == null) return;
                 if (Convert.ToInt32(gridData.Rows[gridData.CurrentRow.Index].Cells[0].Value) == 0) return;
-                string columna = gridData.Columns[Convert.ToInt32(gridData.CurrentCell.ColumnIndex)].Name;
+                string columna = gridData.Columns[gridData.CurrentCell.ColumnIndex].Name;
                 FolderBrowserDialog Carpeta = new FolderBrowserDialog();
                 Carpeta.SelectedPath = @"C:\Program Files\Microsoft SQL Server";
                 switch (columna)
@@ -246,9 +246,7 @@ namespace WindowsFormsApplication1
                 // The list is taken before the trailing backslash is added to txtBak. The grid
                 // rows then get the folder with the backslash, which the restore code joins
                 // straight to the file name.
-                string[] filesList = Directory.GetFiles(txtBak.Text.Trim().ToString(), "*.bak");
-                List<string> vLista = new List<string>();
-                vLista.AddRange(filesList);
+                string[] filesList = Directory.GetFiles(txtBak.Text.Trim(), "*.bak");
 
 
                 if (txtBak.Text.Substring(txtBak.Text.Length - 1) != "\\") txtBak.Text = txtBak.Text + "\\";
@@ -263,7 +261,7 @@ namespace WindowsFormsApplication1
                 // The loop is 1-based over a 0-based list. Row i - 1 matches file i - 1, so every
                 // listed file becomes one unchecked row with status "NO". The MDF and LDF cells
                 // copy the current folder text, which is empty until those folders are chosen.
-                for (i = 1; i < vLista.Count + 1; i++)
+                for (i = 1; i < filesList.Length + 1; i++)
                 {
 
 
@@ -272,7 +270,7 @@ namespace WindowsFormsApplication1
                     gridData.Rows[i - 1].Cells[2].Value = txtBak.Text.Trim();
                     gridData.Rows[i - 1].Cells[4].Value = txtMdf.Text.Trim();
                     gridData.Rows[i - 1].Cells[6].Value = txtLdf.Text.Trim();
-                    gridData.Rows[i - 1].Cells[7].Value = Path.GetFileNameWithoutExtension(vLista[i - 1].ToString());
+                    gridData.Rows[i - 1].Cells[7].Value = Path.GetFileNameWithoutExtension(filesList[i - 1]);
                     gridData.Rows[i - 1].Cells[8].Value = "NO";
 
                     
@@ -296,7 +294,7 @@ namespace WindowsFormsApplication1
             // case the rows get the previous txtMdf value.
             for (i = 1; i < gridData.Rows.Count + 1; i++)
             {
-                gridData.Rows[i - 1].Cells[4].Value = txtMdf.Text.Trim().ToString();
+                gridData.Rows[i - 1].Cells[4].Value = txtMdf.Text.Trim();
             }
         }
 
@@ -389,7 +387,7 @@ namespace WindowsFormsApplication1
             // All rows get the LDF folder again, even after a cancelled dialog.
             for (i = 1; i < gridData.Rows.Count + 1; i++)
             {
-                gridData.Rows[i - 1].Cells[6].Value = txtLdf.Text.ToString();
+                gridData.Rows[i - 1].Cells[6].Value = txtLdf.Text;
             }
         }
 
@@ -440,7 +438,6 @@ namespace WindowsFormsApplication1
                     return;
                 }
 
-                int iFilas = gridData.Rows.Count;
                 RadMessageBox.SetThemeName(this.ThemeName);
                 DialogResult dlgResult = RadMessageBox.Show("Esta seguro de realizar el proceso?", "QUAROREN",
                                                  MessageBoxButtons.YesNo, RadMessageIcon.Question);
@@ -869,21 +866,6 @@ namespace WindowsFormsApplication1
                                     strConnFileList.ConnectTimeout = 100;
 
 
-                                    var strSqlConOpen = new SqlConnectionStringBuilder();
-                                    strSqlConOpen.DataSource = servidor;
-                                    strSqlConOpen.InitialCatalog = "master";
-                                    if (windows)
-                                    {
-                                        strSqlConOpen.IntegratedSecurity = true;
-                                    }
-                                    else
-                                    {
-                                        strSqlConOpen.UserID = usuario.Trim();
-                                        strSqlConOpen.Password = clave.Trim();
-                                    }
-
-                                    strSqlConOpen.ConnectTimeout = 100;
-
                                     using (SqlConnection conn = new SqlConnection(strConnString.ConnectionString))
                                     {
                                         conn.Open();
@@ -947,15 +929,11 @@ namespace WindowsFormsApplication1
                                                 // as the log file. A backup with its files in
                                                 // another order, or with fewer than two files, will
                                                 // not map the same way.
-                                                string fileName = restore.ReadFileList(srv).Rows[0][1].ToString();
-
-
                                                 loDataFile = new RelocateFile();
                                                 loDataFile.LogicalFileName = restore.ReadFileList(srv).Rows[0][0].ToString();
                                                 loDataFile.PhysicalFileName = srv.Databases[celdas[i, 7].ToString()].FileGroups[0].Files[0].FileName;
 
 
-                                                string fileName2 = restore.ReadFileList(srv).Rows[1][1].ToString();
                                                 loLogFile = new RelocateFile();
                                                 loLogFile.LogicalFileName = restore.ReadFileList(srv).Rows[1][0].ToString();
                                                 loLogFile.PhysicalFileName = srv.Databases[celdas[i, 7].ToString()].LogFiles[0].FileName;
@@ -1113,21 +1091,6 @@ namespace WindowsFormsApplication1
                                 strConnFileList.ConnectTimeout = 100;
 
 
-                                var strSqlConOpen = new SqlConnectionStringBuilder();
-                                strSqlConOpen.DataSource = txtServidor.Text;
-                                strSqlConOpen.InitialCatalog = "master";
-                                if (optWin.IsChecked)
-                                {
-                                    strSqlConOpen.IntegratedSecurity = true;
-                                }
-                                else
-                                {
-                                    strSqlConOpen.UserID = txtUser.Text.Trim();
-                                    strSqlConOpen.Password = txtPass.Text.Trim();
-                                }
-
-                                strSqlConOpen.ConnectTimeout = 100;
-
                                 using (SqlConnection conn = new SqlConnection(strConnString.ConnectionString))
                                 {
                                     conn.Open();
@@ -1204,7 +1167,6 @@ namespace WindowsFormsApplication1
 
                                             RelocateFile loDataFile;
                                             RelocateFile loLogFile;
-                                            string fileName = restore.ReadFileList(srv).Rows[0][1].ToString();
 
 
                                             loDataFile = new RelocateFile();
@@ -1216,7 +1178,6 @@ namespace WindowsFormsApplication1
                                             loDataFile.PhysicalFileName = srv.Databases[gridData.Rows[i].Cells[7].Value.ToString()].FileGroups[0].Files[0].FileName;
 
 
-                                            string fileName2 = restore.ReadFileList(srv).Rows[1][1].ToString();
                                             loLogFile = new RelocateFile();
                                             loLogFile.LogicalFileName = restore.ReadFileList(srv).Rows[1][0].ToString();
                                             loLogFile.PhysicalFileName = srv.Databases[gridData.Rows[i].Cells[7].Value.ToString()].LogFiles[0].FileName;
