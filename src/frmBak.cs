@@ -417,7 +417,7 @@ namespace WindowsFormsApplication1
 
             try
             {
-                bool _valor = false;
+                bool _seleccionado = false;
                 errorProvider1.Clear();
                 if (txtServidor.Text.Length == 0 || txtServidor.Text == "<Seleccione>")
                 {
@@ -444,20 +444,20 @@ namespace WindowsFormsApplication1
                 if (dlgResult == System.Windows.Forms.DialogResult.No) return;
 
                 // The loop stops at the first row whose "Escoja" cell is 1. With an empty grid,
-                // _valor stays false and the user is asked to select a row.
+                // _seleccionado stays false and the user is asked to select a row.
                 for (int i = 0; i <= gridData.Rows.Count - 1; i++)
                 {
                     if (Convert.ToInt32(gridData.Rows[i].Cells["Escoja"].Value) == 1)
                     {
-                        _valor = true;
+                        _seleccionado = true;
                         break;
                     }
                     else
                     {
-                        _valor = false;
+                        _seleccionado = false;
                     }
                 }
-                if (_valor == false)
+                if (_seleccionado == false)
                 {
                     RadMessageBox.Show("Debe seleccionar al menos un registro.", "QUAROREN",
                                                      MessageBoxButtons.OK, RadMessageIcon.Error);
